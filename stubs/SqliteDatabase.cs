@@ -1,6 +1,5 @@
-// Stand-in for the database server, which can't run here: Entity Framework works on a SQLite file.
-// System.Data.SQLite.EF6 writes the SQL and Microsoft.Data.Sqlite runs it, so System.Data.SQLite's
-// native library is never loaded.
+// Stand-in for the database server: System.Data.SQLite.EF6 writes the SQL, Microsoft.Data.Sqlite runs
+// it on a SQLite file. It creates no databases; Schema.sql does.
 using System.Data.Common;
 using System.Data.Entity;
 using System.Data.Entity.Core.Common;
@@ -19,7 +18,6 @@ namespace TestingEf.Data.Stubs
             SetProviderFactory("Microsoft.Data.Sqlite", SqliteFactory.Instance);
             SetProviderServices("Microsoft.Data.Sqlite", new SqliteProviderServices());
             SetDefaultConnectionFactory(this);
-            // The stand-in creates no databases; Schema.sql does.
             SetDatabaseInitializer<MyAppContext>(null);
         }
 
