@@ -20,7 +20,7 @@ namespace TestingEf.Data.Repositories
             if (loadProductTags)
             {
                 // The path loads each product's links and the tag on each link in the same query.
-                query = _context.Products.Include(new string[] { "ProductTags.Tag"});
+                query = _context.Products.Include("ProductTags.Tag");
             }
             else
             {
