@@ -29,7 +29,7 @@ namespace TestingEf.Data.Repositories
 
             // ToList runs the query now, so the result no longer depends on the context staying
             // open.
-            return (query.Where(x => x.ProductTags.Any(pt => pt.Tag.Name == tagName))).ToList();
+            return query.Where(x => x.ProductTags.Any(pt => pt.Tag.Name == tagName)).ToList();
         }
 
         public IEnumerable<Product> GetProductsWithDescriptions()
